@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+using static FMCController;
+using static FMCInputProcessor;
+
+public sealed class FMCExtractionFragment
+{
+    public string _fragmentString = "";
+    public string regexExtractedFrom = "";
+    public string regexUsedToExtract = "";
+    public string originalRegex = "";
+    public string previousInput = "";
+    public float _time;
+
+    public FMCExtractionFragment()
+    {
+        _time = Time.time;
+    }
+
+    public FMCLRButton.FmcFunc dataChannel;
+    public FMCInputProcessor.FMCDataType _fmcDataType;
+    public FMCPage loadedFMCPage;
+    public FMCScreenUIElement _reader;
+    public FMCLRButton corresponingLRButton;
+    public FMCScreenUIElement FMCScreenUIElement;
+}
+
+public class FMCInputFragmenter
+{
+    public static event System.Action<FMCExtractionFragment[]> OnFMCInputExtractionComplete;
+
+    public static List<FMCExtractionFragment> _fragments = new List<FMCExtractionFragment>();
+
+    public static void Fragment(FMCScreenUIElement _reader)
+    {
+        FMCLRButton.FmcFunc _ch = _reader.GetUIReaderDataChannel();
+        string _reg = FMCScreenRenderer.Instance.GetUIReaderRegularExpression(_reader);
+        
+
+        List<MatchCollection> _matches = new List<MatchCollection>();
+
+        string _inpu = FMCScreenRenderer.Instance.GetKeypadText().ToUpper();
+        for (int i = 0; i < FMCRegex.GetSeparationExpressionsTable.Length - 1; i++) // Iterates Separation regular expressions to identify input data.
+        {
+            MatchCollection compoundInput = Regex.Matches(_inpu, FMCRegex.GetSeparationExpressionsTable[i].regex); // Retreives collected match based on regular expression.
+            Debug.Log(System.DateTime.Now.ToString() + " Fragmenting " + _inpu + " using: " + FMCRegex.GetSeparationExpressionsTable[i].regex);
+            if (compoundInput.Count == 0)
+            {
+                continue; // No maches? no problem! We don't break anything. 
+            }
+
+            Debug.Log(System.DateTime.Now.ToString() + " Fragmenter detected matches: [" + compoundInput.Count + "]");
+            for (int m = 0; m < compoundInput.Count; m++)
+            {
+                FMCExtractionFragment frag = new FMCExtractionFragment();
+                frag._fragmentString = compoundInput[m].Value;
+                frag.regexUsedToExtract = FMCRegex.GetSeparationExpressionsTable[i].regex;
+                frag.regexExtractedFrom = _reg;
+                frag.dataChannel = _ch;
+                frag._reader = _reader;
+                frag.corresponingLRButton = _reader.GetCorrespondingFMCLRButton();
+                frag.previousInput = _reader.GetSubText();
+                frag.FMCScreenUIElement = FMCScreenRenderer.GetUIReader(_ch);
+
+                Debug.Log(System.DateTime.Now.ToString() + " FRAGMENT: " + frag._fragmentString +
+                    " \n From user-input: \n" + _reader.GetSubText() +
+                    " \n Extracted from: \n" + _reg +
+                    " \n Separated by: \n " + frag.regexUsedToExtract +
+                    " \n Channel: \n" + frag.dataChannel.ToString() +
+                    " \n Reader: \n" + frag._reader.GetMainText() +
+                    " \n LR Side: \n" + frag.corresponingLRButton.fMCLRSide.ToString() +
+                    " \n FMC Page: \n" + FMCController.Instance.GetCurrentPage().GetPageTitle() +
+                    " \n Page CAT: \n" + FMCController.Instance.GetCurrentPage().GetFMCPageCategory().ToString());
+
+                _fragments.Add(frag);
+            }
+            _matches.Add(compoundInput);
+        }
+
+        if (_fragments.Count > 0)
+        {
+            List<FMCExtractionFragment> _frags = new List<FMCExtractionFragment>();
+            _frags.AddRange(_fragments);
+            OnFMCInputExtractionComplete?.Invoke(_frags.ToArray());
+        }
+        _fragments.Clear();
+    }
+}

@@ -1,0 +1,7 @@
+using System.Runtime.ConstrainedExecution;
+using UnityEngine;
+
+public class FMCDataJS
+{
+
+}

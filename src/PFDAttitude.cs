@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[RequireComponent(typeof(RectTransform))]
+public class PFDAttitude : MonoBehaviour
+{
+    
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
