@@ -71,7 +71,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                 _worldRunways = runwaysListJS.Runways;
                 OnRunwaysCachingComplete?.Invoke(runwaysListJS.Runways.ToArray());
                 Debug.Log("Cached " + _worldRunways.Count + " runways from world runways list.");
-                Debug.Log("Example rwy: " + _worldRunways[40001].he_ident + " at airport: " + _worldRunways[40001].airport_ident);
+                Debug.Log("Example rwy: " + _worldRunways[0].he_ident + " at airport: " + _worldRunways[0].airport_ident);
             }
         }
     }

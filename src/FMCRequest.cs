@@ -41,7 +41,7 @@ public sealed class FMCQueryRequest : FMCRequest
     /// about the stream/channel.</param>
     /// <param name="_settings">The channel, query mode and query type of the request.</param>
     /// <param name="_codes">The codes to search for.</param>
-    public FMCQueryRequest(IFMCQuerier _CALLER, FMCQuerySettings _settings, string[] _codes)
+    public FMCQueryRequest(IFMCQuerier _CALLER, FMCQuerySettings _settings, params string[] _codes)
         : base(_CALLER, _settings) {  queriedStrings = _codes; }
 }
 /// <summary>

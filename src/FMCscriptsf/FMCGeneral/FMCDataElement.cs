@@ -1,4 +1,5 @@
 using UnityEngine;
+using static FMCLRButton;
 
 [CreateAssetMenuAttribute(fileName = "FMCDataElement", menuName = "FMC/Saving/FMCDataElement")]
 public class FMCDataElement : ScriptableObject

@@ -26,7 +26,7 @@ public class FMCDataLoader : MonoBehaviour
             return;
         }
 
-        List<FMCScreenUIElement> readers = FMCScreenRenderer.Instance.GetButtonUIReaders();
+        FMCScreenUIElement[] readers = FMCScreenRenderer.Instance.GetButtonUIReaders();
         foreach (var uiE in readers)
         {
             uiE.SetSubColorSub("yellow");
@@ -74,7 +74,7 @@ public class FMCDataLoader : MonoBehaviour
 
     public static void ResetFMCData()
     {
-        List<FMCScreenUIElement> readers = FMCScreenRenderer.Instance.GetButtonUIReaders();
+        FMCScreenUIElement[] readers = FMCScreenRenderer.Instance.GetButtonUIReaders();
         foreach (var r in readers)
         {
             FMCDataElement _d = r.GetCorrespondingFMCSaveElement();

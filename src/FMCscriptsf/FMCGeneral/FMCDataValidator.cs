@@ -1,10 +1,7 @@
 using UnityEngine;
-public interface IFMCDataValidator
+public partial interface IFMCDataValidator
 {
-    FMCLRButton.FmcFunc GetDataChannel();
     FMCLRButton.FmcFunc GetAwaitedDataChannel();
-    void _Verify(FMCProcessedInformation _info);
-    void ConfirmInputToFlightplan(FMCProcessedInformation _info);
 }
 public abstract class FMCDataValidator : MonoBehaviour,IFMCDataValidator
 {

@@ -1,4 +1,4 @@
-public interface IFMCDataValidator
+public partial interface IFMCDataValidator
 {
     FMCLRButton.FmcFunc GetDataChannel();
     FMCInputProcessor.FMCDataType[] GetUniqueFmcDataTypesExpected();

@@ -32,6 +32,7 @@ public class FMCPageManager : MonoBehaviour
         FMCScreenRenderer.Instance.maxNumberOfPagesInPage = 1;
         FMCScreenUIElement[] _FMCPagereaders = FMCScreenRenderer.Instance.GetButtonUIReaders();
         FMCPage currPage = FMCController.Instance.GetCurrentPage();
+        currPage.PopulateNumberOfAvailablePages(currPage);
         foreach (FMCScreenUIElement reader in _FMCPagereaders)
         {
             reader.SetReaderFromPage();

@@ -1,0 +1,4 @@
+public interface IFMCFunctional
+{
+    void PerformClick();
+}

@@ -1,0 +1,4 @@
+public interface IFMCQuerier
+{
+    void OnFMCDataInputQuerySuccess(FMCQueryResult result);
+}

@@ -1,0 +1,4 @@
+public interface IExitPrompt
+{
+    void PromptExitOrClose(ExitPromptArgs args);
+}
