@@ -211,7 +211,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                                     string datasetStringComp = _strings[x];
                                     bool match = currentIcao == datasetStringComp;
 
-                                    if (match)
+                                    if (match && !searchResults.Contains(combinedDataset[i]))
                                     {
                                         searchResults.Add(combinedDataset[i]);
                                         _airportsSearchHistory.Add(combinedDataset[i]);

@@ -10,6 +10,7 @@ public class McduTests
     [Fact]
     public void StartsDarkWithTheSplashAwaitingLaunch()
     {
+        Assert.Empty(s.StartExceptions);
         Assert.Equal(0f, s.StartBrightness);
         Assert.True(s.StartSplash);
         Assert.False(s.StartMCDUCanvas);

@@ -14,17 +14,19 @@ public class SceneFixture
     public readonly float StartBrightness, BrightnessAfterBRT;
     public readonly string StartLoadingText;
     public readonly bool StartSplash, StartMCDUCanvas;
+    public readonly List<string> StartExceptions;
     private readonly List<string> logs = new List<string>();
 
     public SceneFixture()
     {
-        Application.logMessageReceived += (text, stack, type) => { lock (logs) logs.Add(text); };
+        Application.logMessageReceived += (text, stack, type) => { lock (logs) logs.Add(type + ": " + text); };
         Host = new Host();
         Host.Frames(30);
         StartBrightness = Renderer.GetCanvasGroup().alpha;
         StartLoadingText = Host.Scene.LoadingText.text;
         StartSplash = Host.Scene.Splash.enabled;
         StartMCDUCanvas = Host.Scene.MCDUCanvas.enabled;
+        StartExceptions = LogsSince(0).FindAll(l => l.StartsWith("Exception"));
         Host.Click("BRT");
         BrightnessAfterBRT = Renderer.GetCanvasGroup().alpha;
         for (int i = 0; i < 100 && Host.Scene.Splash.enabled; i++) Host.Wait(0.05f);

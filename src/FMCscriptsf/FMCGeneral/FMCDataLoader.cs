@@ -78,6 +78,7 @@ public class FMCDataLoader : MonoBehaviour
         foreach (var r in readers)
         {
             FMCDataElement _d = r.GetCorrespondingFMCSaveElement();
+            if (_d == null) continue;
             _d.dataValue = _d.resetValue;
         }
     }

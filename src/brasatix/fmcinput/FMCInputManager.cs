@@ -47,6 +47,7 @@ public class FMCInsertionReport
     
     FMCDataRelay.instance.GetSelectedFMCDatabase().PushData(_rep.dataChannel, _rep.inputString);
     Debug.Log(DateTime.Now.ToString() + " You have clicked " + _rep._readerMainText + " with value " + _rep._readerSubText + " in the " + _rep.fmcPage.GetPageTitle() + " page.");
+    OnInsertionReport?.Invoke(_rep);
   }
 
   public static void InsertFMCData(FMCLRButton _btn, string _rawInput)

@@ -74,17 +74,17 @@ public class FMCFlightplan : MonoBehaviour, IFMCQuerier
             return;
         }
 
-        AirportJSON[] _queriedAirports = result._JSdataset as AirportJSON[];
+        string[] _queriedAirports = result._requestForThisResult.queriedStrings;
 
-        GlobalFlightData.Instance._flightplanProfile._departureAirport = _queriedAirports[0].ident;
-        GlobalFlightData.Instance._flightplanProfile._arrivalAirport = _queriedAirports[1].ident;
+        GlobalFlightData.Instance._flightplanProfile._departureAirport = _queriedAirports[0];
+        GlobalFlightData.Instance._flightplanProfile._arrivalAirport = _queriedAirports[1];
         Debug.Log("DEPARTURE --> " + GlobalFlightData.Instance._flightplanProfile._departureAirport + " " +
         "ARRIVAL --> " + GlobalFlightData.Instance._flightplanProfile._arrivalAirport);
         if (result._JSdataset.Length >= 3 && result._JSdataset[2] != null)
         {
-            GlobalFlightData.Instance._flightplanProfile._alternateAirport = _queriedAirports[2].ident;
+            GlobalFlightData.Instance._flightplanProfile._alternateAirport = _queriedAirports[2];
         }
-        if (_queriedAirports[0].ident != GlobalFlightData.Instance._flightplanProfile._departureAirport)
+        if (_queriedAirports[0] != GlobalFlightData.Instance._flightplanProfile._departureAirport)
         {
             GlobalFlightData.Instance._flightplanProfile._alternateAirport = null;
         }
