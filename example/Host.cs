@@ -39,7 +39,8 @@ public class Host
     {
         if (Scene.UIButtons.TryGetValue(name.ToUpperInvariant(), out UnityEngine.UI.Button button))
         {
-            button.onClick.Invoke();
+            try { button.onClick.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
         else
         {

@@ -136,7 +136,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
             }
             else
             {
-                if (_airportCachingThread.ThreadState != ThreadState.Running)
+                if (_airportCachingThread?.ThreadState != ThreadState.Running)
                 {
                     _airportCachingThread?.Start();
                 }
@@ -154,7 +154,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
             }
             else
             {
-                if (_runwaysCachingThread.ThreadState != ThreadState.Running)
+                if (_runwaysCachingThread?.ThreadState != ThreadState.Running)
                 {
                     _runwaysCachingThread?.Start();
                 }

@@ -14,7 +14,7 @@ public class SceneFixture
     public readonly float StartBrightness, BrightnessAfterBRT;
     public readonly string StartLoadingText;
     public readonly bool StartSplash, StartMCDUCanvas;
-    public readonly List<string> StartExceptions;
+    public readonly List<string> StartExceptions, SearchBeforeLaunchLogs;
     private readonly List<string> logs = new List<string>();
 
     public SceneFixture()
@@ -27,6 +27,11 @@ public class SceneFixture
         StartSplash = Host.Scene.Splash.enabled;
         StartMCDUCanvas = Host.Scene.MCDUCanvas.enabled;
         StartExceptions = LogsSince(0).FindAll(l => l.StartsWith("Exception"));
+        int mark = LogMark;
+        Host.Scene.SearchField.text = "OERK";
+        Host.Click("SEARCH");
+        SearchBeforeLaunchLogs = LogsSince(mark);
+        Host.Scene.SearchField.text = "";
         Host.Click("BRT");
         BrightnessAfterBRT = Renderer.GetCanvasGroup().alpha;
         for (int i = 0; i < 100 && Host.Scene.Splash.enabled; i++) Host.Wait(0.05f);

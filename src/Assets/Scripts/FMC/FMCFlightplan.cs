@@ -73,6 +73,7 @@ public class FMCFlightplan : MonoBehaviour, IFMCQuerier
 
             return;
         }
+        if (result._requestForThisResult.settings.queryMode != FMCQuerySettings.QueryMode.Input) return;
 
         string[] _queriedAirports = result._requestForThisResult.queriedStrings;
 

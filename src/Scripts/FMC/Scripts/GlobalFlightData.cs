@@ -11,6 +11,11 @@ public class GlobalFlightData : MonoBehaviour
         Instance = this;
     }
 
+    private void Update()
+    {
+        UpdateFPSheetUI();
+    }
+
     public float _flightStraightLineDistance;
 
     public FlightplanProfile _flightplanProfile = new FlightplanProfile(new AircraftProfile(AircraftProfile.AircraftType.A320));
@@ -24,6 +29,13 @@ public class GlobalFlightData : MonoBehaviour
     public string GetFlightPlanSheetString() 
     {
         string sheetMessage = "";
+        sheetMessage += "FLT NBR: " + _flightplanProfile._flightNumber + "\n";
+        sheetMessage += "AIRCRAFT: " + _flightplanProfile._aircraftProf._aircraftName + "\n";
+        sheetMessage += "DEPARTURE: " + _flightplanProfile._departureAirport + " RWY " + _flightplanProfile._departureRunway + "\n";
+        sheetMessage += "ARRIVAL: " + _flightplanProfile._arrivalAirport + "\n";
+        sheetMessage += "ALTERNATE: " + _flightplanProfile._alternateAirport + "\n";
+        sheetMessage += "COST INDEX: " + _COST_INDEX + "\n";
+        sheetMessage += "FOB: " + _FOB;
         return sheetMessage;
     }
 }
