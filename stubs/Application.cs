@@ -28,7 +28,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         internal static void Report(string text, LogType type) { logMessageReceived?.Invoke(text, "", type); }
 
-        public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
         /// <summary>The browser's stand-in: prints the address.</summary>

@@ -11,9 +11,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 position { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) { return children[index]; }
-        public Transform root => parent == null ? this : parent.root;
 
         public void SetParent(Transform newParent)
         {
@@ -79,6 +76,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition { get; set; }
-        public Vector2 sizeDelta { get; set; }
     }
 }

@@ -13,9 +13,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public int width { get; }
-        public int height { get; }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     /// <summary>A blank placeholder sprite: only its rectangle.</summary>
