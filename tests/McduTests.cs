@@ -90,6 +90,7 @@ public class McduTests
     [Fact]
     public void NextAndPrevFlipBetweenInitAAndInitBWithThePageCounter()
     {
+        Assert.Equal("2/2", s.CounterOnNextAtStart);
         s.Show("INIT");
         Assert.Equal("1/2", s.Counter);
         s.Click("NEXT");

@@ -12,7 +12,7 @@ public class SceneFixture
 {
     public readonly Host Host;
     public readonly float StartBrightness, BrightnessAfterBRT;
-    public readonly string StartLoadingText;
+    public readonly string StartLoadingText, CounterOnNextAtStart;
     public readonly bool StartSplash, StartMCDUCanvas;
     public readonly List<string> StartExceptions, SearchBeforeLaunchLogs;
     private readonly List<string> logs = new List<string>();
@@ -27,6 +27,9 @@ public class SceneFixture
         StartSplash = Host.Scene.Splash.enabled;
         StartMCDUCanvas = Host.Scene.MCDUCanvas.enabled;
         StartExceptions = LogsSince(0).FindAll(l => l.StartsWith("Exception"));
+        Host.Click("NEXT");
+        CounterOnNextAtStart = Counter;
+        Host.Click("PREV");
         int mark = LogMark;
         Host.Scene.SearchField.text = "OERK";
         Host.Click("SEARCH");
