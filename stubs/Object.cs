@@ -173,6 +173,7 @@ namespace UnityEngine
 
         internal static void Register(Component c) { live.Add(c); }
         internal static void Unregister(Component c) { live.Remove(c); }
+        internal static T[] Live<T>() { return live.OfType<T>().ToArray(); }
 
         internal static void Awaken(GameObject go)
         {
@@ -204,7 +205,7 @@ namespace UnityEngine
 
         private static IEnumerable<MonoBehaviour> Running()
         {
-            return live.OfType<MonoBehaviour>().ToArray().Where(mb => !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy);
+            return Live<MonoBehaviour>().Where(mb => !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy);
         }
 
         internal static void Send(Object target, string message)

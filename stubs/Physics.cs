@@ -10,8 +10,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => GameObject.roots.SelectMany(r => r.GetComponentsInChildren<Camera>())
-            .FirstOrDefault(c => c.tag == "MainCamera" && c.isActiveAndEnabled);
+        public static Camera main => PlayerLoop.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.isActiveAndEnabled);
 
         public Ray ScreenPointToRay(Vector3 pos) { return new Ray(new Vector3(pos.x, pos.y, transform.position.z), Vector3.forward); }
     }
@@ -63,7 +62,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             bool hit = false;
-            foreach (BoxCollider box in GameObject.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<BoxCollider>()))
+            foreach (BoxCollider box in PlayerLoop.Live<BoxCollider>())
             {
                 if (!box.enabled || !box.gameObject.activeInHierarchy || !box.Intersect(ray, out float distance)) continue;
                 if (hit && distance >= hitInfo.distance) continue;
