@@ -52,6 +52,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
     void ParseAndCacheFMCData(string jsonRootFolderName, string jsonFileName)
     {
         string data = ReadFMCDataJson(jsonRootFolderName, jsonFileName);
+        if (data == null) return;
         JObject jsonObj = JObject.Parse(data);
         if (jsonRootFolderName == airportsJSFolderName)
         {
@@ -91,6 +92,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
         _airportCachingThread = new Thread(() => ParseAndCacheFMCData("Airports", "World_airports.json"));
         _runwaysCachingThread = new Thread(() => ParseAndCacheFMCData("Runways", "Runways.json"));
         _airportSearchThread = new Thread(() => RunDataQuery(null, _queriedStrings));
+        OnAirportCachingComplete -= selfListenerTest;
         OnAirportCachingComplete += selfListenerTest;
         CacheWorldData();
     }
@@ -110,6 +112,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
     private void OnDestroy()
     {
         FMCStarter.OnFMCLaunchStart -= InitializeFMCData;
+        OnAirportCachingComplete -= selfListenerTest;
     }
     // Update is called once per frame
     void Update()
@@ -136,7 +139,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
             }
             else
             {
-                if (_airportCachingThread?.ThreadState != ThreadState.Running)
+                if (_airportCachingThread?.ThreadState == ThreadState.Unstarted)
                 {
                     _airportCachingThread?.Start();
                 }
@@ -154,7 +157,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
             }
             else
             {
-                if (_runwaysCachingThread?.ThreadState != ThreadState.Running)
+                if (_runwaysCachingThread?.ThreadState == ThreadState.Unstarted)
                 {
                     _runwaysCachingThread?.Start();
                 }
@@ -173,7 +176,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
         for (int i = 0; i <= _strings.Length - 1; i++)
         {
             _strings[i] = CleanString(_strings[i]);
-            _strings[i] = _strings[i].ToUpper();
+            _strings[i] = _strings[i]?.ToUpper();
         }
 
 
@@ -184,6 +187,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
             case FMCQuerySettings.QueryType.Airport:
                 {
                     bool searchComplete = false;
+                    bool[] codeFound = new bool[_strings.Length];
                     List<AirportJSON> searchResults = new();
                     List<AirportJSON> searchHistory = _airportsSearchHistory;
                     List<AirportJSON> worldDataset = _worldAirports;
@@ -201,7 +205,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                             for (int x = 0; x <= _strings.Length - 1; x++)
                             {
                                 //Ensure matching is possible by checking if first lettes match.
-                                if (currentIcao[0] == _strings[x][0])
+                                if (string.IsNullOrEmpty(_strings[x]) == false && currentIcao[0] == _strings[x][0])
                                 {
                                     Debug.Log(
                                       string.Format("Querying airport #{0}/'{1}' (Length: {2})" +
@@ -211,8 +215,9 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                                     string datasetStringComp = _strings[x];
                                     bool match = currentIcao == datasetStringComp;
 
-                                    if (match && !searchResults.Contains(combinedDataset[i]))
+                                    if (match && !codeFound[x])
                                     {
+                                        codeFound[x] = true;
                                         searchResults.Add(combinedDataset[i]);
                                         _airportsSearchHistory.Add(combinedDataset[i]);
                                         if (searchResults.Count == _strings.Length) searchComplete = true;
@@ -237,6 +242,11 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                         }
                     }
 
+                    if (searchComplete == false)
+                    {
+                        OnFMCQueryFailure?.Invoke(request);
+                        Debug.Log("Announcing: OnAirportSearchFailure event.");
+                    }
                     return;
                 }
             case FMCQuerySettings.QueryType.RWY:
@@ -274,7 +284,6 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
 
                                     if (match)
                                     {
-                                        searchResults.Add(combinedDataset[i]);
                                         _RWYSearchHistory.Add(combinedDataset[i]);
 
                                         switch (request.settings.channel)
@@ -284,6 +293,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                                                 {
                                                     if (combinedDataset[i].airport_ident == flightplanProfile._departureAirport)
                                                     {
+                                                        searchResults.Add(combinedDataset[i]);
                                                         OnFMCQuerySuccess?.Invoke(new(request, FMCQueryResult.FMCQueryResultEnum.Success, searchResults.ToArray()));
                                                         Debug.Log("Found " + datasetStringComp + " for " + flightplanProfile._departureAirport + " in world runways.");
                                                         searchComplete = true;
@@ -331,8 +341,8 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
         if (string.IsNullOrEmpty(input))
             return input;
 
-        input = input.Trim();
         input = input.Replace("\u200B", "");
+        input = input.Trim();
         return input;
     }
     #endregion

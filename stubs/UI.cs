@@ -26,6 +26,8 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        public Material() { }
+        public Material(Material source) { offsets = new Dictionary<string, Vector2>(source.offsets); }
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
     }

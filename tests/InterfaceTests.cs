@@ -59,6 +59,13 @@ public class InterfaceTests
         s.Host.Run("set search hECA");
         s.Host.Run("click SEARCH");
         Assert.StartsWith("Cairo International Airport", s.Host.Scene.SearchInfo[0].text);
+
+        s.Renderer.ClearKeypad();
+        int mark = s.LogMark;
+        s.Host.Run("set search");
+        s.Host.Run("click SEARCH");
+        Assert.DoesNotContain(s.LogsSince(mark), l => l.StartsWith("Exception"));
+        Assert.Equal("", s.Scratchpad);
     }
 
     [Fact]
@@ -137,6 +144,16 @@ public class InterfaceTests
         s.Host.Frames(1);
         Assert.Equal(0f, s.Host.Scene.Clouds.color.r, 2);
         Assert.Equal(1f, s.Host.Scene.Clouds.color.b, 2);
+
+        // Without global colours, a scene with no global lighting takes the clouds' own.
+        EnvironmentalTexAmbientLighting lighting = s.Host.Scene.Clouds.GetComponent<EnvironmentalTexAmbientLighting>();
+        GlobalTexEnvironmentalLighting global = GlobalTexEnvironmentalLighting.Instance;
+        lighting.useGlobalTexAmbientColors = false;
+        GlobalTexEnvironmentalLighting.Instance = null;
+        s.Host.Frames(1);
+        GlobalTexEnvironmentalLighting.Instance = global;
+        lighting.useGlobalTexAmbientColors = true;
+        Assert.Equal(Color.grey.r, s.Host.Scene.Clouds.color.r, 2);
     }
 
     [Fact]

@@ -43,16 +43,28 @@ public class LineEntryTests
     public void FromToSetsDepartureAndArrivalInTheTypedOrderFromTheAirportsList()
     {
         s.Show("INIT");
+        FMCDualValidation.Instance.Awake();
+        int mark = s.LogMark;
         Enter("K J F K / E G L L R1");
         Assert.Equal("KJFK/EGLL", s.Line("R1").GetSubText());
         Assert.Equal(("KJFK", "EGLL"), (Flightplan._departureAirport, Flightplan._arrivalAirport));
+        Assert.Contains("Log: Input cache full (2).\n KJFK from channel: Set_Departure_Arrival\n EGLL from channel: Set_Departure_Arrival", s.LogsSince(mark));
         Enter("E G L L / K J F K R1");
         Assert.Equal(("EGLL", "KJFK"), (Flightplan._departureAirport, Flightplan._arrivalAirport));
         Enter("K J F K / O E R K R1");
         Assert.Equal(("KJFK", "OERK"), (Flightplan._departureAirport, Flightplan._arrivalAirport));
         Enter("K J F K / Z Z Z Z R1");
+        Assert.Equal("NOT IN DATABASE.", s.Scratchpad);
         Assert.Equal(("KJFK", "OERK"), (Flightplan._departureAirport, Flightplan._arrivalAirport));
         Assert.Equal("KJFK/OERK", s.Line("R1").GetSubText());
+        Enter("K J F K / K J F K R1");
+        Assert.Equal(("KJFK", "KJFK"), (Flightplan._departureAirport, Flightplan._arrivalAirport));
+
+        // A new departure clears the alternate of the one before.
+        s.Host.Scene.Root.GetComponent<FMCDataWriter>().SetAirports("KJFK", "EGLL", "OERK");
+        Assert.Equal("OERK", Flightplan._alternateAirport);
+        Enter("E G L L / K J F K R1");
+        Assert.Null(Flightplan._alternateAirport);
         s.Renderer.ClearKeypad();
     }
 
@@ -72,6 +84,8 @@ public class LineEntryTests
         s.Click("E T D 4 5 L3");
         Assert.Equal("ETD45", Flightplan._flightNumber);
         Assert.Equal("ETD45", s.Line("L3").GetSubText());
+        Enter("A B C L3");
+        Assert.Equal("ABC", Flightplan._flightNumber);
     }
 
     [Fact]

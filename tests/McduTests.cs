@@ -61,9 +61,10 @@ public class McduTests
         Assert.Equal("KEYBOARD MODE ACTIVE.", s.Scratchpad);
         s.Host.Press(KeyCode.A);
         s.Host.Press(KeyCode.B);
-        Assert.Equal("AB", s.Scratchpad);
+        s.Host.Press(KeyCode.Alpha1);
+        Assert.Equal("AB1", s.Scratchpad);
         s.Host.Press(KeyCode.Backspace);
-        Assert.Equal("A", s.Scratchpad);
+        Assert.Equal("AB", s.Scratchpad);
         s.Click("KBD");
         Assert.Equal("KEYBOARD MODE INACTIVE.", s.Scratchpad);
         s.Host.Press(KeyCode.C);

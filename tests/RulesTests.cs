@@ -36,6 +36,7 @@ public class RulesTests
         Assert.True(regex.CheckValidRead("999", FmcFunc.Set_CostIndex));
         Assert.False(regex.CheckValidRead("1000", FmcFunc.Set_CostIndex));
         Assert.True(regex.CheckValidRead("22R", FmcFunc.Set_Runway));
+        Assert.False(regex.CheckValidRead("M78", FmcFunc.Set_CruiseMach));
         Assert.Null(regex.GetChannelRegex(FmcFunc.PageLoad));
     }
 

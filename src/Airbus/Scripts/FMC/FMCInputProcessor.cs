@@ -72,7 +72,7 @@ public class FMCInputProcessor : MonoBehaviour
             Debug.Log($"{DateTime.Now.ToString()} process finished.");
          }
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i <= (int)FMCDataType.NavAid; i++)
         {
             FMCProcessedinputGroup _group = new FMCProcessedinputGroup();
 

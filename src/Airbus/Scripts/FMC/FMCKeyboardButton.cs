@@ -47,12 +47,13 @@ public class FMCKeyboardModeButton : MonoBehaviour, IFMCFunctional
                     if (Input.GetKeyDown(_code))
                     {
                         // We don't need longer keys
-                        if (_code.ToString().Length > 3)
+                        string _key = _code.ToString().Replace("Alpha", "").Replace("Keypad", "");
+                        if (_key.Length > 3)
                         {
-                            return;
+                            continue;
                         }
 
-                        FMCController.Instance.GetFMCRenderer().AppendKeypad(_code.ToString());
+                        FMCController.Instance.GetFMCRenderer().AppendKeypad(_key);
                     }
                 }
             }

@@ -223,6 +223,7 @@ public class FMCDataWriter : MonoBehaviour, IFMCQuerier
             // Send query.
             AirportsDB.Instance.VerifyData(
               new FMCQueryRequest(this, _querySet, ICAO));
+            return true;
         }
         return false;
     }

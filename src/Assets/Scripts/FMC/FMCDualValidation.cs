@@ -246,7 +246,7 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
                 }
 
                 // if the total cache is filled; 
-                if (awaitedInputs[maxInputCount - 1] != null)
+                if (string.IsNullOrEmpty(awaitedInputs[maxInputCount - 1]) == false)
                 {
                     string _elements = "Input cache full (" + awaitedInputs.Length + ")."; // string to build for log.
                     for (int i = 0; i <= maxInputCount - 1; i++)

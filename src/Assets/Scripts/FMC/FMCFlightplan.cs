@@ -57,6 +57,7 @@ public class FMCFlightplan : MonoBehaviour, IFMCQuerier
 
     public void OnFMCDataInputFail(FMCRequest req)
     {
+        if (req.caller != (IFMCQuerier)this) return;
         FMCScreenRenderer.Instance.DisplayNotInDatabaseError();
     }
     private void ApplyDepartureArrival(FMCQueryResult result)
@@ -77,6 +78,10 @@ public class FMCFlightplan : MonoBehaviour, IFMCQuerier
 
         string[] _queriedAirports = result._requestForThisResult.queriedStrings;
 
+        if (_queriedAirports[0] != GlobalFlightData.Instance._flightplanProfile._departureAirport)
+        {
+            GlobalFlightData.Instance._flightplanProfile._alternateAirport = null;
+        }
         GlobalFlightData.Instance._flightplanProfile._departureAirport = _queriedAirports[0];
         GlobalFlightData.Instance._flightplanProfile._arrivalAirport = _queriedAirports[1];
         Debug.Log("DEPARTURE --> " + GlobalFlightData.Instance._flightplanProfile._departureAirport + " " +
@@ -84,10 +89,6 @@ public class FMCFlightplan : MonoBehaviour, IFMCQuerier
         if (result._JSdataset.Length >= 3 && result._JSdataset[2] != null)
         {
             GlobalFlightData.Instance._flightplanProfile._alternateAirport = _queriedAirports[2];
-        }
-        if (_queriedAirports[0] != GlobalFlightData.Instance._flightplanProfile._departureAirport)
-        {
-            GlobalFlightData.Instance._flightplanProfile._alternateAirport = null;
         }
 
         // Use reader to screen

@@ -42,7 +42,7 @@ public class FMCInputFragmenter
         List<MatchCollection> _matches = new List<MatchCollection>();
 
         string _inpu = FMCScreenRenderer.Instance.GetKeypadText().ToUpper();
-        for (int i = 0; i < FMCRegex.GetSeparationExpressionsTable.Length - 1; i++) // Iterates Separation regular expressions to identify input data.
+        for (int i = 0; i < FMCRegex.GetSeparationExpressionsTable.Length; i++) // Iterates Separation regular expressions to identify input data.
         {
             MatchCollection compoundInput = Regex.Matches(_inpu, FMCRegex.GetSeparationExpressionsTable[i].regex); // Retreives collected match based on regular expression.
             Debug.Log(System.DateTime.Now.ToString() + " Fragmenting " + _inpu + " using: " + FMCRegex.GetSeparationExpressionsTable[i].regex);

@@ -29,6 +29,7 @@ public class FMCPageManager : MonoBehaviour
 
     private void ResetFMC(bool resetFMCOnStart)
     {
+        if (!resetFMCOnStart) return;
         FMCScreenRenderer.Instance.maxNumberOfPagesInPage = 1;
         FMCScreenUIElement[] _FMCPagereaders = FMCScreenRenderer.Instance.GetButtonUIReaders();
         FMCPage currPage = FMCController.Instance.GetCurrentPage();

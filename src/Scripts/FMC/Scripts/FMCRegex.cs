@@ -46,6 +46,7 @@ public class FMCRegex : MonoBehaviour
     public bool CheckValidRead(string test, FMCLRButton.FmcFunc _channel)
     {
         string regText = GetChannelRegex(_channel);
+        if (regText == null) return false;
         var rMatch = Regex.Match(test, regText);
         return rMatch.Success;
     }

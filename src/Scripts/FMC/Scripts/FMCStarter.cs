@@ -25,8 +25,8 @@ public class FMCStarter : MonoBehaviour
 
     private void Update()
     {
-        SkipLaunchScreen(ref THREADFLAG_runFMC);
         loadingText.text = _loadingString;
+        SkipLaunchScreen(ref THREADFLAG_runFMC);
     }
     private void OnDestroy()
     {

@@ -5,6 +5,6 @@ public class StringCleanUtility
         if (string.IsNullOrEmpty(input)) return input;
         
         // Trim surrounding whitespace and remove zero-width spaces
-        return input.Trim().Replace("\u200B", "");
+        return input.Replace("\u200B", "").Trim();
     }
 }

@@ -15,7 +15,7 @@ public class CloudTexUVWarp : MonoBehaviour
     {
         cloudImage = GetComponent<Image>();
         uvRect = cloudImage.sprite.rect;
-        _material = cloudImage.material;
+        _material = cloudImage.material = new Material(cloudImage.material);
     }
 
     private void Update()

@@ -16,14 +16,13 @@ public class EnvironmentalTexAmbientLighting : MonoBehaviour
     {
         dayOrNight = dayOrNight.ToLower();
         var defaultColor = dayOrNight == "day" ? defaultCol : dimColor;
-        var globalColor = dayOrNight == "day" ? GlobalTexEnvironmentalLighting.Instance.GetDayColor() : GlobalTexEnvironmentalLighting.Instance.GetNightColor();
 
         if (!useGlobalTexAmbientColors)
         {
             return defaultColor;
         }
 
-        return globalColor;
+        return dayOrNight == "day" ? GlobalTexEnvironmentalLighting.Instance.GetDayColor() : GlobalTexEnvironmentalLighting.Instance.GetNightColor();
     }
 
     void Awake()

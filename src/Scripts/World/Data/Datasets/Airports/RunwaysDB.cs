@@ -5,7 +5,12 @@ using UnityEngine;
 
 public  class RunwaysDB : MonoBehaviour
 {
-    [SerializeField] private string runwaysPath = Path.Combine(Application.streamingAssetsPath, "Runways/Runways.json");
+    [SerializeField] private string runwaysPath;
+
+    private void Awake()
+    {
+        runwaysPath = Path.Combine(Application.streamingAssetsPath, "Runways/Runways.json");
+    }
 
     private static List<RunwayJS> worldRunways = new List<RunwayJS>();
 }
