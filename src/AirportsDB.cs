@@ -271,7 +271,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
 
                             for (int x = 0; x <= _strings.Length - 1; x++)
                             {
-                                if (string.IsNullOrEmpty(currentIdent) == false
+                                if (string.IsNullOrEmpty(currentIdent) == false && string.IsNullOrEmpty(_strings[x]) == false
                                     && currentIdent[0] == _strings[x][0])
                                 {
                                     Debug.Log(
