@@ -13,7 +13,7 @@ public class AirportSearchUI : UIButton, IFMCFunctional, IFMCQuerier
         return pageRect.anchoredPosition;
     }
     bool initializedBySearch = false;
-    AirportJSON _Q;
+    AirportJSON queriedAirport;
     bool updateReady = false;
     protected override void Awake()
     {
@@ -56,14 +56,14 @@ public class AirportSearchUI : UIButton, IFMCFunctional, IFMCQuerier
     protected virtual void UpdateAirport()
     {
         _airportName_ICAO_IATA_Size.text =
-            (_Q.name) +
-            " \t [" + _Q.ident + "/" + _Q.iata_code + "] ";
+            (queriedAirport.name) +
+            " \t [" + queriedAirport.ident + "/" + queriedAirport.iata_code + "] ";
         _airportElev_Lat_Long.text =
-            (_Q.elevation_ft) +
-            "ft. \t Lat/Long: (" + _Q.latitude_deg + "," + _Q.longitude_deg + ").";
+            (queriedAirport.elevation_ft) +
+            "ft. \t Lat/Long: (" + queriedAirport.latitude_deg + "," + queriedAirport.longitude_deg + ").";
         _airportCont_Country_Region.text =
-            (_Q.continent) +
-            " \t " + _Q.iso_country + " \t " + _Q.iso_region;
+            (queriedAirport.continent) +
+            " \t " + queriedAirport.iso_country + " \t " + queriedAirport.iso_region;
         updateReady = false;
     }
 
@@ -75,7 +75,7 @@ public class AirportSearchUI : UIButton, IFMCFunctional, IFMCQuerier
 
     protected virtual void OnAirportQueryFind(AirportJSON apt)
     {
-        _Q = apt;
+        queriedAirport = apt;
         updateReady = true;
         initializedBySearch = true;
     }

@@ -20,7 +20,7 @@ public abstract class FMCDataValidator : MonoBehaviour,IFMCDataValidator
     public string GetValidationRegularExpressions(int index)
     {
         index = Mathf.Clamp(index, 0, uniqueFmcDataTypesExpected.Length - 1);
-        foreach (var set in FMCRegex.GetSeparationExpressionsTable)
+        foreach (var set in FMCRegex.SeparationExpressionsTable)
         {
             if (set.dataType != uniqueFmcDataTypesExpected[index]) { continue; }
             return $"^{set.regex}$";

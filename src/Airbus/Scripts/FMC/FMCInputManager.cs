@@ -47,12 +47,12 @@ public class FMCInputManager : MonoBehaviour
             if (fmcButton != null)
             {
                 #region picklable description
-                int lrSide = fmcButton.ButtonLRNumber;
+                int lrNumber = fmcButton.ButtonLRNumber;
                 FMCLRButton.FMCLR FMCSide = fmcButton.ButtonSide;
 
 
-                FMCScreenUIElement currentButtonUIreader = FMCScreenRenderer.GetUIReader(FMCSide, lrSide);
-                FMCDataElement currentButtonPickableDetails = FMCDataRelay.GetFMCDataElement(FMCSide, lrSide);
+                FMCScreenUIElement currentButtonUIreader = FMCScreenRenderer.GetUIReader(FMCSide, lrNumber);
+                FMCDataElement currentButtonPickableDetails = FMCDataRelay.GetFMCDataElement(FMCSide, lrNumber);
 
                 UIButtonDescription.instance.GetTitleTextMesh().text = currentButtonUIreader.GetMainText();
 

@@ -44,7 +44,7 @@ public class FMCInputProcessor : MonoBehaviour
 
             foreach (FMCExtractionFragment frag in _frags)
             {
-                foreach (FMCRegexToTypeTable _checkpoint in FMCRegex.GetSeparationExpressionsTable)
+                foreach (FMCRegexToTypeTable _checkpoint in FMCRegex.SeparationExpressionsTable)
                 {
                     string _matcher = $"^{_checkpoint.regex}$";
 

@@ -52,7 +52,7 @@ public class FMCInsertionReport
 
   public static void InsertFMCData(FMCLRButton _btn, string _rawInput)
   {
-    InsertFMCData(_btn, _rawInput, out FMCInsertionReport _CREATE_JUST_BECAUSE);
+    InsertFMCData(_btn, _rawInput, out _);
   }
 
   public static List<FMCInsertionReport> insertionsHistory = new List<FMCInsertionReport>();

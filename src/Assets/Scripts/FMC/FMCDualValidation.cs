@@ -12,7 +12,7 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
     [SerializeField] private FMCLRButton.FmcFunc[] channels = new FMCLRButton.FmcFunc[2];
     [SerializeField] private FMCInputProcessor.FMCDataType[] validationFMCDataType = new FMCInputProcessor.FMCDataType[2];
 
-    #region --interface implementation -- IIFMCDataValidator --
+    #region --interface implementation -- IFMCDataValidator --
     public FMCLRButton.FmcFunc[] GetDataChannels()
     {
         return channels;
@@ -75,7 +75,7 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
     public string GetValidationRegularExpressions(int index)
     {
         index = Mathf.Clamp(index, 0, validationFMCDataType.Length - 1);
-        foreach (FMCRegexToTypeTable _tb in FMCRegex.GetSeparationExpressionsTable)
+        foreach (FMCRegexToTypeTable _tb in FMCRegex.SeparationExpressionsTable)
         {
             if (_tb.dataType == validationFMCDataType[index])
             {
@@ -222,11 +222,11 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
                     // reverse input state to previous one and notify the user
 
                     // Get previous input from log.
-                    string[] _rdrHst = lastSubmissionPendingProcess.fMCProcessedinputGroups[0].processedInputs[0]._ProcessedFragment.FMCScreenUIElement.subInputHistory.ToArray();
-                    string _pInpToOut = _rdrHst[_rdrHst.Length - 2];
+                    string[] _readerHistory = lastSubmissionPendingProcess.fMCProcessedinputGroups[0].processedInputs[0]._ProcessedFragment.FMCScreenUIElement.subInputHistory.ToArray();
+                    string _previousInput = _readerHistory[_readerHistory.Length - 2];
 
                     // Restore previous.
-                    lastSubmissionPendingProcess.fMCProcessedinputGroups[0].processedInputs[0]._ProcessedFragment.FMCScreenUIElement.SetSubText(_pInpToOut);
+                    lastSubmissionPendingProcess.fMCProcessedinputGroups[0].processedInputs[0]._ProcessedFragment.FMCScreenUIElement.SetSubText(_previousInput);
 
                     FMCScreenRenderer.Instance.SetKeypad("NOT IN DATABASE.");
                     Debug.Log(System.DateTime.Now.ToString() + " Dual validator: END - input validation failure");
@@ -281,7 +281,7 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
         Debug.Log("validator announcing processed info.");
     }
 
-    #region -- NO IMPLEMENTATION -- IIFMCDataValidator --
+    #region -- NO IMPLEMENTATION -- IFMCDataValidator --
     public FMCLRButton.FmcFunc GetDataChannel()
     {
         return FMCLRButton.FmcFunc.None;

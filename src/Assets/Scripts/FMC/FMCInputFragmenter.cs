@@ -23,7 +23,7 @@ public sealed class FMCExtractionFragment
     public FMCInputProcessor.FMCDataType _fmcDataType;
     public FMCPage loadedFMCPage;
     public FMCScreenUIElement _reader;
-    public FMCLRButton corresponingLRButton;
+    public FMCLRButton correspondingLRButton;
     public FMCScreenUIElement FMCScreenUIElement;
 }
 
@@ -41,11 +41,11 @@ public class FMCInputFragmenter
 
         List<MatchCollection> _matches = new List<MatchCollection>();
 
-        string _inpu = FMCScreenRenderer.Instance.GetKeypadText().ToUpper();
-        for (int i = 0; i < FMCRegex.GetSeparationExpressionsTable.Length; i++) // Iterates Separation regular expressions to identify input data.
+        string _input = FMCScreenRenderer.Instance.GetKeypadText().ToUpper();
+        for (int i = 0; i < FMCRegex.SeparationExpressionsTable.Length; i++) // Iterates Separation regular expressions to identify input data.
         {
-            MatchCollection compoundInput = Regex.Matches(_inpu, FMCRegex.GetSeparationExpressionsTable[i].regex); // Retreives collected match based on regular expression.
-            Debug.Log(System.DateTime.Now.ToString() + " Fragmenting " + _inpu + " using: " + FMCRegex.GetSeparationExpressionsTable[i].regex);
+            MatchCollection compoundInput = Regex.Matches(_input, FMCRegex.SeparationExpressionsTable[i].regex); // Retreives collected match based on regular expression.
+            Debug.Log(System.DateTime.Now.ToString() + " Fragmenting " + _input + " using: " + FMCRegex.SeparationExpressionsTable[i].regex);
             if (compoundInput.Count == 0)
             {
                 continue; // No maches? no problem! We don't break anything. 
@@ -56,11 +56,11 @@ public class FMCInputFragmenter
             {
                 FMCExtractionFragment frag = new FMCExtractionFragment();
                 frag._fragmentString = compoundInput[m].Value;
-                frag.regexUsedToExtract = FMCRegex.GetSeparationExpressionsTable[i].regex;
+                frag.regexUsedToExtract = FMCRegex.SeparationExpressionsTable[i].regex;
                 frag.regexExtractedFrom = _reg;
                 frag.dataChannel = _ch;
                 frag._reader = _reader;
-                frag.corresponingLRButton = _reader.GetCorrespondingFMCLRButton();
+                frag.correspondingLRButton = _reader.GetCorrespondingFMCLRButton();
                 frag.previousInput = _reader.GetSubText();
                 frag.FMCScreenUIElement = FMCScreenRenderer.GetUIReader(_ch);
 
@@ -70,7 +70,7 @@ public class FMCInputFragmenter
                     " \n Separated by: \n " + frag.regexUsedToExtract +
                     " \n Channel: \n" + frag.dataChannel.ToString() +
                     " \n Reader: \n" + frag._reader.GetMainText() +
-                    " \n LR Side: \n" + frag.corresponingLRButton.fMCLRSide.ToString() +
+                    " \n LR Side: \n" + frag.correspondingLRButton.fMCLRSide.ToString() +
                     " \n FMC Page: \n" + FMCController.Instance.GetCurrentPage().GetPageTitle() +
                     " \n Page CAT: \n" + FMCController.Instance.GetCurrentPage().GetFMCPageCategory().ToString());
 

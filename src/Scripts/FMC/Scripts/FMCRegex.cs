@@ -17,7 +17,7 @@ public class FMCRegex : MonoBehaviour
     public static string floatRegex = "-?[0-9]{1,3}(\\.?[0-9]{1,2})";
     public static string rwyRegex = "RWY[0-9]{2}[LR]";
     public static string navAidRegex = "[A-Z]{3}";
-    public static FMCRegexToTypeTable[] GetSeparationExpressionsTable = new FMCRegexToTypeTable[]
+    public static FMCRegexToTypeTable[] SeparationExpressionsTable = new FMCRegexToTypeTable[]
     {
         new FMCRegexToTypeTable(_airportRegex, FMCInputProcessor.FMCDataType.Airport),
         new FMCRegexToTypeTable(_digitRegex, FMCInputProcessor.FMCDataType.Digits),
