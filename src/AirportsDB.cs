@@ -40,8 +40,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
 
         try
         {
-            string jsonContent = File.ReadAllText(jsonPath);
-            return jsonContent;
+            return File.ReadAllText(jsonPath);
         }
         catch (System.Exception ex)
         {
@@ -189,12 +188,10 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                     bool searchComplete = false;
                     bool[] codeFound = new bool[_strings.Length];
                     List<AirportJSON> searchResults = new();
-                    List<AirportJSON> searchHistory = _airportsSearchHistory;
-                    List<AirportJSON> worldDataset = _worldAirports;
 
                     List<AirportJSON> combinedDataset = new();
-                    combinedDataset.AddRange(searchHistory);
-                    combinedDataset.AddRange(worldDataset);
+                    combinedDataset.AddRange(_airportsSearchHistory);
+                    combinedDataset.AddRange(_worldAirports);
 
                     for (int i = 0; i <= combinedDataset.Count - 1; i++)
                     {
@@ -266,7 +263,6 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
                         if (searchComplete) break;
                         if (combinedDataset[i] != null)
                         {
-                            string associatedAirport = combinedDataset[i].airport_ident;
                             string currentIdent = combinedDataset[i].he_ident;
 
                             for (int x = 0; x <= _strings.Length - 1; x++)

@@ -43,7 +43,7 @@ public class FMCDataDB : ScriptableObject
                 {
                     element.dataValue = val;
                     _ignoreRegex = false;
-                    Debug.LogWarning(($"Stored value via {_chnl.ToString()} data channel. [{val}]"));
+                    Debug.LogWarning($"Stored value via {_chnl.ToString()} data channel. [{val}]");
                     return;
                 }
                 else { Debug.Log($"LR user-input failed regex test."); return; }

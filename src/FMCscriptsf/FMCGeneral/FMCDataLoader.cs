@@ -66,7 +66,6 @@ public class FMCDataLoader : MonoBehaviour
         {
             FMCScreenRenderer.Instance.ClearKeypad();
         }
-        FMCPage lastLoaded = FMCController.Instance.GetCurrentPage();
         FMCController.Instance.GetFMCRenderer().GetPageTitleText().text = p.GetPageTitle();
         FMCController.Instance.GetPageManager()._LoadFMCPage(FMCController.Instance.GetFMCRenderer(), p);
         if (FMCPageManager.instance.loadSavedOnPageReady) { LoadRecentPageInfo(); }

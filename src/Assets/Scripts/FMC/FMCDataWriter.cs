@@ -34,7 +34,7 @@ public class FMCDataWriter : MonoBehaviour, IFMCQuerier
         {
             // Write validated airports to flightplan global cache.
             case FmcFunc.Set_Departure_Arrival:
-                string[] _inputAirports = _input.GetGroupByDataType(FMCDataType.Airport).GetAllStringsFromAllFragments(); ;
+                string[] _inputAirports = _input.GetGroupByDataType(FMCDataType.Airport).GetAllStringsFromAllFragments();
                 foreach (string s in _inputAirports)
                 {
                     Debug.Log("Pushing to FP: " + s);

@@ -37,9 +37,6 @@ public class FMCInputFragmenter
     {
         FMCLRButton.FmcFunc _ch = _reader.GetUIReaderDataChannel();
         string _reg = FMCScreenRenderer.Instance.GetUIReaderRegularExpression(_reader);
-        
-
-        List<MatchCollection> _matches = new List<MatchCollection>();
 
         string _input = FMCScreenRenderer.Instance.GetKeypadText().ToUpper();
         for (int i = 0; i < FMCRegex.SeparationExpressionsTable.Length; i++) // Iterates Separation regular expressions to identify input data.
@@ -76,14 +73,11 @@ public class FMCInputFragmenter
 
                 _fragments.Add(frag);
             }
-            _matches.Add(compoundInput);
         }
 
         if (_fragments.Count > 0)
         {
-            List<FMCExtractionFragment> _frags = new List<FMCExtractionFragment>();
-            _frags.AddRange(_fragments);
-            OnFMCInputExtractionComplete?.Invoke(_frags.ToArray());
+            OnFMCInputExtractionComplete?.Invoke(_fragments.ToArray());
         }
         _fragments.Clear();
     }

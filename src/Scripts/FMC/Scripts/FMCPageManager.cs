@@ -39,8 +39,6 @@ public class FMCPageManager : MonoBehaviour
             reader.SetReaderFromPage();
             SetReadersTextSettingsFromPage(currPage);
 
-            string _title = reader.GetMainText();
-            char[] ttlChar = _title.ToCharArray();
             if (reader.GetIsNested())
             {
                 reader.SetEmptySubText();
@@ -80,8 +78,6 @@ public class FMCPageManager : MonoBehaviour
             reader.SetReaderFromPage();
             SetReadersTextSettingsFromPage(_FMCpage);
 
-            string _title = reader.GetMainText();
-            char[] ttlChar = _title.ToCharArray();
             if (reader.GetIsNested())
             {
                 reader.SetEmptySubText();

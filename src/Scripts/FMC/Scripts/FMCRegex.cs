@@ -47,8 +47,7 @@ public class FMCRegex : MonoBehaviour
     {
         string regText = GetChannelRegex(_channel);
         if (regText == null) return false;
-        var rMatch = Regex.Match(test, regText);
-        return rMatch.Success;
+        return Regex.Match(test, regText).Success;
     }
     private void Awake()
     {

@@ -52,8 +52,7 @@ public class FMCScreenRenderer : MonoBehaviour
     {
         FMCLRButton.FmcFunc chnl = GetUIReaderDataChannel(_reader.GetLRButtonSide(), _reader.GetLRButtonNum());
 
-        string regEx_s = FMCRegex.instance.GetChannelRegex(chnl);
-        return regEx_s;
+        return FMCRegex.instance.GetChannelRegex(chnl);
     }
     public FMCScreenUIElement[] GetButtonUIReaders() {
         return buttonUIReaders;

@@ -53,8 +53,6 @@ public class EnvironmentalTexAmbientLighting : MonoBehaviour
     void OnSunRotation(Vector3 vec)
     {
         var res = Vector3.Dot(vec, -Camera.main.transform.up * inverter01);
-        var drawCol = defaultCol * res;
-        drawCol.a = 1;
         var colBuffer = Color.Lerp(GetColor("day"),GetColor("night"), 1-Mathf.Clamp01(res));
         SetAmbientColor(colBuffer);
     }
