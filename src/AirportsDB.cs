@@ -88,8 +88,8 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
     void InitializeFMCData()
     {
         Debug.Log("Starting airport/runway caching sequences...");
-        _airportCachingThread = new Thread(() => ParseAndCacheFMCData("Airports", "World_airports.json"));
-        _runwaysCachingThread = new Thread(() => ParseAndCacheFMCData("Runways", "Runways.json"));
+        _airportCachingThread = new Thread(() => ParseAndCacheFMCData(airportsJSFolderName, "World_airports.json"));
+        _runwaysCachingThread = new Thread(() => ParseAndCacheFMCData(runwaysJSFolderName, "Runways.json"));
         _airportSearchThread = new Thread(() => RunDataQuery(null, _queriedStrings));
         OnAirportCachingComplete -= selfListenerTest;
         OnAirportCachingComplete += selfListenerTest;

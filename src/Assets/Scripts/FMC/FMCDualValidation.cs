@@ -228,7 +228,7 @@ public class FMCDualValidation : MonoBehaviour, IFMCDataValidator
                     // Restore previous.
                     lastSubmissionPendingProcess.fMCProcessedinputGroups[0].processedInputs[0]._ProcessedFragment.FMCScreenUIElement.SetSubText(_previousInput);
 
-                    FMCScreenRenderer.Instance.SetKeypad("NOT IN DATABASE.");
+                    FMCScreenRenderer.Instance.SetKeypad(FMCInputManager.GetNotInDatabaseMessage());
                     Debug.Log(System.DateTime.Now.ToString() + " Dual validator: END - input validation failure");
                     break;
                 }
