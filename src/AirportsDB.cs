@@ -174,7 +174,7 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
         // Clean and covert imput data to caps for databse comparison.
         for (int i = 0; i <= _strings.Length - 1; i++)
         {
-            _strings[i] = CleanString(_strings[i]);
+            _strings[i] = StringCleanUtility.CleanString(_strings[i]);
             _strings[i] = _strings[i]?.ToUpper();
         }
 
@@ -326,21 +326,6 @@ public class AirportsDB : MonoBehaviour, IFMCQuerier
         }
     }
     protected virtual void AnnounceSearchComplete(FMCQueryRequest request) { }
-    #endregion
-
-    #region Misc
-    /// <summary>
-    /// Cleans a given string through removing carriage return and whitespace.
-    /// </summary>
-    private string CleanString(string input)
-    {
-        if (string.IsNullOrEmpty(input))
-            return input;
-
-        input = input.Replace("\u200B", "");
-        input = input.Trim();
-        return input;
-    }
     #endregion
 
     #region Exposed Features
